@@ -152,7 +152,7 @@ public class GameManager : MonoBehaviour
                 XMLManager.ins.tp.Gathered[index - 1] = 1;
             }
         }
-        else if (points > bronzeMedalScore)
+        else if (points > bronzeMedalScore && index > XMLManager.ins.tp.Gathered.Count)
         {
             XMLManager.ins.tp.Gathered.Add(0);
         }

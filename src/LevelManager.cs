@@ -139,11 +139,11 @@ public class LevelManager : MonoBehaviour
         AudioManager.inst.Play("Click");
         switch (activePanel)
         {
-            case 1:
+            case 2:
                 {
                     break;
                 }
-            case 2:
+            case 3:
                 {
                     activePanel--;
                     leftArr.interactable = false;

@@ -43,7 +43,7 @@ public class MainMenu : MonoBehaviour
         // 1.
         if (PlayerPrefs.GetFloat("MusicMute") != 1)
         {
-            AudioManager.inst.Play("MenuMusic");
+            AudioManager.inst.PlayMusic("MenuMusic");
         }
         else
         {
@@ -65,6 +65,7 @@ public class MainMenu : MonoBehaviour
         foreach (int i in XMLManager.ins.le.Passed)
         {
             levelButtons[x].GetComponent<Image>().sprite = achievements[i-1];
+            totalHearts += i;
             x++;
         }
 

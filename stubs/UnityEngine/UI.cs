@@ -1,0 +1,52 @@
+// Stand-in for the Unity engine (not the engine): the UI components that the scripts use, as
+// plain state; the host does the taps.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine.UI
+{
+    public class Text : Behaviour
+    {
+        public string text = "";
+        public bool supportRichText;
+    }
+
+    public class Image : Behaviour
+    {
+        public Sprite sprite;
+    }
+
+    public class Button : Behaviour
+    {
+        public class ButtonClickedEvent
+        {
+            readonly List<Action> calls = new List<Action>();
+
+            public void AddListener(Action call) => calls.Add(call);
+            public void Invoke() => calls.ForEach(c => c());
+        }
+
+        public bool interactable = true;
+        public ButtonClickedEvent onClick = new ButtonClickedEvent();
+    }
+
+    public class CanvasGroup : Component
+    {
+        public float alpha = 1;
+        public bool blocksRaycasts = true;
+        public bool interactable = true;
+    }
+}
+
+namespace UnityEngine.EventSystems
+{
+    public class EventSystem : MonoBehaviour
+    {
+        public static EventSystem current { get; set; }
+
+        void Awake()
+        {
+            current = this;
+        }
+    }
+}
