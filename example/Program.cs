@@ -105,6 +105,9 @@ public static class Host
         {
             return false;
         }
+        // A contact means that the two meet: the object is brought up against the runner's front.
+        Transform t = other.transform;
+        t.position = new Vector3(player.transform.position.x + (player.transform.localScale.x + t.localScale.x) / 2, t.position.y, t.position.z);
         if (c.isTrigger)
         {
             string message = enter ? "OnTriggerEnter2D" : "OnTriggerExit2D";

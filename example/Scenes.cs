@@ -313,7 +313,7 @@ public static class Scenes
 
         ui.optionsPanel = Obj("PausePanel", canvas, false);
         ui.optionsPanel.AddComponent<PauseMenuController>();
-        Anim(ui.optionsPanel, "Close", 0.5f, "Disable", "TimeScaleSetting");
+        Anim(ui.optionsPanel, "Close", 0.5f, "TimeScaleSetting", "Disable");
         Btn("Resume", ui.optionsPanel, ui.ResumeGame);
         Btn("Restart", ui.optionsPanel, ui.RestartLevel);
         Btn("Home", ui.optionsPanel, ui.MainMenu);
