@@ -23,7 +23,21 @@ namespace UnityEngine.UI
             readonly List<Action> calls = new List<Action>();
 
             public void AddListener(Action call) => calls.Add(call);
-            public void Invoke() => calls.ForEach(c => c());
+            /// <summary>As in Unity, an exception in a listener is logged and the game goes on.</summary>
+            public void Invoke()
+            {
+                foreach (Action call in calls)
+                {
+                    try
+                    {
+                        call();
+                    }
+                    catch (Exception e)
+                    {
+                        Debug.Log(e);
+                    }
+                }
+            }
         }
 
         public bool interactable = true;
