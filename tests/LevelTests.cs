@@ -29,7 +29,7 @@ public class LevelTests : GameTest
 
         Do("touch Heart1");
         Assert.Equal("1", Get<Text>("Hearts").text);
-        Assert.False(Engine.Objects.Any(g => g.name == "Heart1"));
+        Assert.DoesNotContain(Engine.Objects, g => g.name == "Heart1");
         Assert.Equal("CoinCollect", Girl.transform.GetChild(2).gameObject.name);
         Do("wait 0.6");
         Assert.Equal(2, Girl.transform.childCount);
@@ -115,7 +115,7 @@ public class LevelTests : GameTest
         Assert.True(Playing("Bump"));
         Assert.True(Girl.anim.GetBool("Bumped"));
         Do("wait 0.6");
-        Assert.False(Engine.Objects.Any(g => g.name == "Hater"));
+        Assert.DoesNotContain(Engine.Objects, g => g.name == "Hater");
         Assert.False(Girl.movingEnabled);
         Do("tap Jump");
         Assert.True(Girl.movingEnabled);
@@ -143,7 +143,7 @@ public class LevelTests : GameTest
         PlayLevel(1);
         Do("touch Teddy1");
         Assert.Equal(1, GameManager.instance.teddies);
-        Assert.False(Engine.Objects.Any(g => g.name == "Teddy1"));
+        Assert.DoesNotContain(Engine.Objects, g => g.name == "Teddy1");
 
         Do("touch Teddy2", "touch Teddy3", "touch Teddy3");
         Assert.True(Playing("Teddy"));

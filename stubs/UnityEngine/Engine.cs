@@ -30,7 +30,6 @@ namespace UnityEngine
         {
             frameCount++;
             float scaled = seconds * Time.timeScale;
-            Time.unscaledDeltaTime = seconds;
             Time.unscaledTime += seconds;
             RunStarts();
             fixedTime += scaled;
@@ -42,7 +41,6 @@ namespace UnityEngine
                 Physics2D.Step(Time.fixedDeltaTime);
             }
             Time.deltaTime = scaled;
-            Time.time += scaled;
             RunStarts();
             Call("Update");
             foreach (Coroutine c in coroutines.ToArray())
@@ -213,8 +211,6 @@ namespace UnityEngine
         public static float timeScale = 1;
         public static float deltaTime;
         public static float fixedDeltaTime = 0.02f;
-        public static float unscaledDeltaTime;
-        public static float time;
         public static float unscaledTime;
     }
 }
@@ -227,7 +223,7 @@ namespace UnityEngine.SceneManagement
         public int buildIndex { get; internal set; }
     }
 
-    public enum LoadSceneMode { Single, Additive }
+    public enum LoadSceneMode { Single }
 
     public static class SceneManager
     {
