@@ -62,7 +62,7 @@ namespace UnityEngine
 
     public static class Application
     {
-        static string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "runner-game");
+        static string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "runner-game");
 
         /// <summary>The setter is stand-in-only: the tests point it at a temporary folder.</summary>
         public static string persistentDataPath
