@@ -18,6 +18,7 @@ public static class Host
     {
         Console.WriteLine("persistentDataPath: " + Application.persistentDataPath);
         Scenes.Boot(args.Length > 0 && args[0] == "MenuBeh");
+        Settle();
         Console.WriteLine(Status());
         string line;
         while (!Application.quitting && (line = Console.ReadLine()) != null)
@@ -64,7 +65,18 @@ public static class Host
                 known = false;
                 break;
         }
+        Settle();
         Console.WriteLine(known ? Status() : "unknown: " + line);
+    }
+
+    /// <summary>As in Unity, a scene that has just loaded has its Start and a first frame before the next command acts.</summary>
+    static void Settle()
+    {
+        while (Scenes.Loaded && !Application.quitting)
+        {
+            Scenes.Loaded = false;
+            Engine.Frame(FrameLength);
+        }
     }
 
     static void Wait(float seconds)

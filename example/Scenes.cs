@@ -18,6 +18,9 @@ public static class Scenes
 
     public static readonly string[] SoundNames = { "MenuMusic", "LevelMusic", "Click", "Step", "Jump", "Collect", "Kiss", "LevelFinish", "Gold", "Silver", "Bronze", "Superjump", "Chest", "Spikes", "Obstacle", "PowerUp", "Bump", "Teddy" };
 
+    /// <summary>Set when a scene has been laid out; the host then runs its first frame.</summary>
+    public static bool Loaded;
+
     static bool menuBeh;
     static readonly List<(GameObject go, bool active)> roots = new List<(GameObject, bool)>();
 
@@ -34,6 +37,7 @@ public static class Scenes
 
     static void Lay(Scene scene, LoadSceneMode mode)
     {
+        Loaded = true;
         Obj("EventSystem").AddComponent<EventSystem>();
         switch (scene.name)
         {

@@ -36,8 +36,6 @@ public class CmsTests : GameTest
 
         ZenvirixCMS.Instance.InitializeLoading("Level1", "Level_1", false);
         Do("wait 0.02");
-        Assert.Equal("loading", Scene);
-        Do("wait 0.02");
         Assert.Equal("Level1", Scene);
 
         ZenvirixCMS.Instance.InitializeLoading("Level2", "Level_2", true);
