@@ -32,6 +32,7 @@ public static class Host
     {
         string[] w = line.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
         string arg = w.Length > 1 ? w[1] : null;
+        string name = w.Length > 1 ? line.Trim().Substring(w[0].Length).Trim() : null;
         bool known;
         switch (w.FirstOrDefault())
         {
@@ -42,11 +43,11 @@ public static class Host
                 Wait(known ? seconds : 0);
                 break;
             case "tap":
-                known = Tap(arg);
+                known = Tap(name);
                 break;
             case "touch":
             case "leave":
-                known = Contact(arg, w[0] == "touch");
+                known = Contact(name, w[0] == "touch");
                 break;
             case "key":
                 if (known = Enum.TryParse(arg, out KeyCode key))
@@ -59,7 +60,7 @@ public static class Host
                 known = Native(arg, w.Length > 2 ? w[2] : null);
                 break;
             case "show":
-                known = Show(arg);
+                known = Show(name);
                 break;
             default:
                 known = false;
