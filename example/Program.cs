@@ -57,7 +57,7 @@ public static class Host
                 }
                 break;
             case "native":
-                known = Native(arg, w.Length > 2 ? w[2] : null);
+                known = Native(arg, w.Length > 2 ? w[2] : "");
                 break;
             case "show":
                 known = Show(name);
