@@ -314,6 +314,7 @@ public static class Scenes
         ui.optionsButton = Btn("Pause", ui.coinsAndTime, ui.PauseGame).gameObject;
         ui.controlPanel = Obj("Controls", canvas);
         Btn("Jump", ui.controlPanel, g.Jump);
+        Btn("Finish", ui.controlPanel, ui.Finish);
 
         ui.optionsPanel = Obj("PausePanel", canvas, false);
         ui.optionsPanel.AddComponent<PauseMenuController>();
@@ -324,7 +325,6 @@ public static class Scenes
         GameObject[] mute = MuteButtons(ui.optionsPanel, ui.Music, ui.Sound);
         ui.musicButton = mute[0];
         ui.soundButton = mute[1];
-        Btn("Finish", ui.optionsPanel, ui.Finish);
 
         ui.levelCompletePanel = Obj("EndPanel", canvas, false);
         gm.anim = Anim(ui.levelCompletePanel);

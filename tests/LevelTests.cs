@@ -191,7 +191,6 @@ public class LevelTests : GameTest
     public void Finishing_MedalThresholdsMustBeBeatenNotMatched()
     {
         PlayLevel(1);
-        Do("tap Pause");
         typeof(GameManager).GetField("timer", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(GameManager.instance, 10f);
         Girl.hearts = 5;
         GameManager.instance.goldMedalScore = 250;
@@ -283,6 +282,7 @@ public class LevelTests : GameTest
         Do("tap Music");
         Assert.True(Playing("LevelMusic"));
 
+        Do("tap Resume", "wait 0.6");
         Girl.hearts = 100;
         Do("tap Finish");
         Assert.True(Active("EndPanel"));
