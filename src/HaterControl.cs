@@ -16,9 +16,9 @@ public class HaterControl : MonoBehaviour
         {
             AudioManager.inst.Play("Bump");
             GirlController girl = collision.gameObject.GetComponent<GirlController>();
-            // The knockback coroutine runs on this object, so destroying it within 0.5 s stops it
-            // before running is switched back on.
-            StartCoroutine(girl.Bounce(transform, bounceForce));
+            // The knockback coroutine runs on the girl, since this object is destroyed within
+            // 0.5 s, before running is switched back on.
+            girl.StartCoroutine(girl.Bounce(transform, bounceForce));
             gameObject.GetComponent<Animator>().SetTrigger("Bounced");
             pla = collision.gameObject;
             int newHealth = girl.hearts - damage;
