@@ -12,8 +12,8 @@ using System.Globalization;
 public class ZenvirixCMS: MonoBehaviour {
 	private bool nextShowAd  = false;
 	/// <summary>
-	/// Cached by the Instance getter; it is never assigned in Awake, so the first Instance call
-	/// does a scene search.
+	/// Set in Awake when objects transfer between scenes; otherwise the first Instance call does a
+	/// scene search and caches it.
 	/// </summary>
 	private static ZenvirixCMS instance = null;
 	private string statusText = null;
@@ -57,6 +57,12 @@ public class ZenvirixCMS: MonoBehaviour {
 		gameObject.name = this.GetType().Name;
 		// dont destroy on load
 		if (transferObjectsBetweenScenes) {
+			// The first instance is kept; the copy laid out again with its scene destroys itself.
+			if (instance != null && instance != this) {
+				Destroy(gameObject);
+				return;
+			}
+			instance = this;
 			DontDestroyOnLoad(gameObject);
 		}
 	}
@@ -400,6 +406,8 @@ public class ZenvirixCMS: MonoBehaviour {
 		catch
 		{
 			Logger("Error Contacting Android!"); //error
+			// No AdDidWait can come back, so a loading that waits for this ad goes on to its scene.
+			AdDidWait();
 		}
 
 	}
