@@ -15,7 +15,9 @@ public class RainbowScript : MonoBehaviour
     {
         if (moving)
         {
-            transform.position = Vector3.MoveTowards(transform.position, waypoints[currentWaypoint].position, speed * Time.deltaTime);
+            // MoveTowards goes away from the target with a negative step, so only the size of the
+            // speed is used.
+            transform.position = Vector3.MoveTowards(transform.position, waypoints[currentWaypoint].position, Mathf.Abs(speed) * Time.deltaTime);
             // Exact equality works because MoveTowards lands exactly on the target once it is
             // within one step.
             if (transform.position == waypoints[currentWaypoint].transform.position)

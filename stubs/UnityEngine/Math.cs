@@ -70,6 +70,11 @@ namespace UnityEngine
         public override string ToString() => $"({x:0.##}, {y:0.##}, {z:0.##})";
     }
 
+    public static class Mathf
+    {
+        public static float Abs(float f) => Math.Abs(f);
+    }
+
     public struct Quaternion
     {
         public static Quaternion identity => new Quaternion();
