@@ -9,7 +9,8 @@ public class TeddyControl : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D collision)
     {
-        if (collision.gameObject.tag == "Player")
+        // Only the first touch counts; a teddy that already follows her may leave and touch again.
+        if (collision.gameObject.tag == "Player" && target == null)
         {
             AudioManager.inst.Play("Teddy");
             target = collision.gameObject.transform;
