@@ -51,14 +51,18 @@ public class Input : MonoBehaviour
     }
 
     /// <summary>
-    /// Also disables the current EventSystem and remembers it, so UI clicks stop too.
+    /// Also disables the current EventSystem and remembers it, so UI clicks stop too. A second call
+    /// finds no current system, since it is disabled, and keeps the one remembered.
     /// </summary>
     public static void  TurnOffUserInteraction()
 	{
-        last = EventSystem.current;
+        if (EventSystem.current)
+        {
+            last = EventSystem.current;
+        }
         if (last)
         {
-            EventSystem.current.enabled = false;       
+            last.enabled = false;       
         }
         overRideNeeded = true;       
     }

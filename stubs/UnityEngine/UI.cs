@@ -56,7 +56,10 @@ namespace UnityEngine.EventSystems
 {
     public class EventSystem : MonoBehaviour
     {
-        public static EventSystem current { get; set; }
+        static EventSystem last;
+
+        /// <summary>As in Unity, a disabled or destroyed system is not current.</summary>
+        public static EventSystem current { get => last && last.enabled ? last : null; set => last = value; }
 
         void Awake()
         {
