@@ -50,8 +50,8 @@ public class CmsTests : GameTest
     public void Cms_BlocksAndUnblocksInput()
     {
         Boot();
-        Do("native TurnOffUserInteraction");
-        Assert.False(EventSystem.current.enabled);
+        Do("native TurnOffUserInteraction", "native TurnOffUserInteraction");
+        Assert.Null(EventSystem.current);
         Assert.Equal(0, Input.touchCount);
         Do("tap Play", "key Escape");
         Assert.False(Active("Levels"));

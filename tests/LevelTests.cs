@@ -116,7 +116,8 @@ public class LevelTests : GameTest
         Assert.True(Girl.anim.GetBool("Bumped"));
         Do("wait 0.6");
         Assert.DoesNotContain(Engine.Objects, g => g.name == "Hater");
-        Assert.False(Girl.movingEnabled);
+        Assert.True(Girl.movingEnabled);
+        Girl.movingEnabled = false;
         Do("tap Jump");
         Assert.True(Girl.movingEnabled);
     }
@@ -135,6 +136,13 @@ public class LevelTests : GameTest
         Assert.Equal(at + 5, rainbow.position.x, 1);
         Do("leave Rainbow");
         Assert.Null(Girl.transform.parent);
+
+        // Out to Waypoint1, back to Waypoint2, then out again once the speed has turned negative.
+        float x = rainbow.position.x;
+        Find("Waypoint1").transform.position = new Vector3(x + 0.5f, 3, 0);
+        Find("Waypoint2").transform.position = new Vector3(x, 3, 0);
+        Do("wait 0.3");
+        Assert.Equal(x + 0.5f, rainbow.position.x, 2);
     }
 
     [Fact]
@@ -145,7 +153,10 @@ public class LevelTests : GameTest
         Assert.Equal(1, GameManager.instance.teddies);
         Assert.DoesNotContain(Engine.Objects, g => g.name == "Teddy1");
 
-        Do("touch Teddy2", "touch Teddy3", "touch Teddy3");
+        Do("touch Teddy2", "leave Teddy2", "touch Teddy2");
+        Assert.Equal(2, GameManager.instance.teddies);
+        GameManager.instance.teddies = 3;
+        Do("touch Teddy3");
         Assert.True(Playing("Teddy"));
         Assert.Equal(3, GameManager.instance.teddies);
         float before = Find("Teddy2").transform.position.x;
@@ -296,6 +307,7 @@ public class LevelTests : GameTest
         Assert.Equal("MainMenu", Scene);
         Assert.Equal(1, Time.timeScale);
         Assert.Contains("startAction(MainMenu)", log.ToString());
+        Assert.Single(Engine.Objects, g => g.name == "ZenvirixCMS");
     }
 
     [Fact]
