@@ -9,8 +9,9 @@ public class ObsticleControl : MonoBehaviour
     {
         if (collision.gameObject.tag == "Player")
         {
-            // The coroutine runs on this obstacle, so Destroyer ends an unfinished bounce.
-            StartCoroutine(collision.gameObject.GetComponent<GirlController>().Bounce(transform, bounceForce));
+            // The coroutine runs on the girl, so Destroyer can't end an unfinished bounce.
+            GirlController girl = collision.gameObject.GetComponent<GirlController>();
+            girl.StartCoroutine(girl.Bounce(transform, bounceForce));
             pla = collision.gameObject;
         }
     }

@@ -307,7 +307,6 @@ public class LevelTests : GameTest
         Assert.Equal("MainMenu", Scene);
         Assert.Equal(1, Time.timeScale);
         Assert.Contains("startAction(MainMenu)", log.ToString());
-        Assert.Single(Engine.Objects, g => g.name == "ZenvirixCMS");
     }
 
     [Fact]

@@ -21,6 +21,7 @@ public class MenuTests : GameTest
         Assert.Same(audio, AudioManager.inst);
         Assert.Same(xml, XMLManager.ins);
         Assert.Single(Engine.Objects, g => g.GetComponent<AudioManager>() != null);
+        Assert.Single(Engine.Objects, g => g.GetComponent<ZenvirixCMS>() != null);
     }
 
     [Fact]
