@@ -96,7 +96,7 @@ public static class Host
         {
             return false;
         }
-        if (!b.interactable || EventSystem.current == null || !EventSystem.current.enabled)
+        if (!b.interactable || EventSystem.current == null)
         {
             Console.WriteLine(name + " does not react");
         }
