@@ -2,6 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// One inspector entry per clip; AudioManager builds its source from these values at startup.
+/// Serializable so it shows in the Inspector; Range limits only the Inspector sliders.
 /// </summary>
 [System.Serializable]
 public class Sound
