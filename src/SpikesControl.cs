@@ -17,10 +17,10 @@ public class SpikesControl : MonoBehaviour
             pla = collision.gameObject;
             // Hearts drop by damage and clamp at zero. Example: damage 10 takes 25 hearts to 15,
             // and 7 hearts to 0.
-            int i = player.hearts - damage;
-            if(i > 0)
+            int newHealth = player.hearts - damage;
+            if(newHealth > 0)
             {
-                player.hearts = i;
+                player.hearts = newHealth;
             }
             else
             {
