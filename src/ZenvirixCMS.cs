@@ -167,20 +167,19 @@ public class ZenvirixCMS: MonoBehaviour {
 
 	// Alert listener for GET_VAL action result.
 	private void ValueFromServer(string msg) {
-		//[OptionTypeString IntergerValue]#[fieldInterger]#[VALUE]
+		//[OptionTypeString IntergerValue]#[fieldName]#[VALUE]
 		string[] inc = msg.Split ('#');
 		// Expects at least three '#'-separated parts; fewer raise IndexOutOfRangeException,
 		// because nothing catches it.
 		string optionTypeString = inc [0];
-		string fieldInterger = inc [1];
+		string fieldName = inc [1];
 		string sValue = inc[2];
 
 
 
-		statusText = "Procitana vrednost za option:" + optionTypeString + " i field:" + fieldInterger + " sa servera je: " + sValue;
-		// Despite the name, this variable holds the second part, for example "dailyReward" in
-		// "opt#dailyReward#5".
-		switch (fieldInterger)
+		statusText = "Procitana vrednost za option:" + optionTypeString + " i field:" + fieldName + " sa servera je: " + sValue;
+		// The second part names the field, for example "dailyReward" in "opt#dailyReward#5".
+		switch (fieldName)
         {
 			case "dailyReward":
 				break;
