@@ -48,7 +48,6 @@ public class PrivacyPolicyLoader : MonoBehaviour
         TextAsset asset = rr.asset as TextAsset;
 
         XElement root = XElement.Parse(asset.ToString());
-        XElement resources = root.Element("resources");
 
         // Only string elements directly under the root are read. Each needs a name attribute, or
         // .Value throws.
