@@ -77,7 +77,7 @@ public abstract class GameTest : IDisposable
     protected static GameObject Find(string name) => Engine.Objects.First(g => g.name == name);
     protected static T Get<T>(string name) => Find(name).GetComponent<T>();
     protected static string SpriteOf(string name) => Get<Image>(name).sprite?.name;
-    protected static bool Active(string name) => Engine.Objects.Any(g => g.name == name && g.activeInHierarchy);
+    protected static bool Active(string name) => GameObject.Find(name) != null;
     protected static bool Interactable(string name) => Get<Button>(name).interactable;
     protected static string Scene => SceneManager.GetActiveScene().name;
     protected static GirlController Girl => Get<GirlController>("Girl");
